@@ -1,0 +1,122 @@
+using UnityEngine;
+using System.Collections;
+
+public class ZebraController_2 : MonoBehaviour {
+	
+		public static bool triggerenter = false;
+
+	public Transform myTransform; //this transform
+	
+	
+	private bool death;
+	
+	
+	
+	private string transformname  = string.Empty;
+	
+	private bool animstatus = true;
+	
+	
+		
+		private bool greezestate = true;
+		// Use this for initialization
+	void Start () {
+	
+		triggerenter = false;
+		greezestate  = true;
+	
+		death = false;
+		animstatus = true;
+		transformname = myTransform.name;
+		
+	}
+
+	// Update is called once per frame
+	void Update () {
+		///Terrain Calculation:
+				Vector3 transf = myTransform.position; 
+				float ypos =((myTransform.localScale.y)/8f);
+				myTransform.position = new Vector3(transf.x , (Terrain.activeTerrain.SampleHeight(transf)+ypos) , transf.z); 
+		///Terrain Calculation:
+		if(GUI_Controller.start){
+		
+	if(Hit_Body.killedname == myTransform.name && animstatus){
+		myTransform.animation.Play("death");
+		death = true;
+		animstatus = false;
+		BearCounter.killedBear=BearCounter.killedBear+1;
+	}
+
+		if(!death){
+		if(greezestate){
+			
+			myTransform.animation.Play("idleBreathe");
+			StartCoroutine(Waitone (6f));
+			
+			}
+			else if(greezestate==false){
+				myTransform.animation.Play("idleEat");
+			StartCoroutine(Waittwo (6f));
+			
+				}
+			
+	
+		
+		}
+		}
+		}
+	
+
+		
+			void OnTriggerEnter(Collider col) { 
+
+		if(col.tag == "Bullet"){
+			
+			Destroy(col.gameObject);
+			
+			triggerenter = true;
+				StartCoroutine(Wait (1f));
+		}
+		
+
+					
+	}
+
+	
+			void OnCollisionEnter(Collision collision) {
+        
+        if (collision.gameObject.tag == "Bullet") {
+
+			Destroy(collision.gameObject);
+
+        }
+    }
+
+	
+	IEnumerator Wait(float waitTime) {
+ 	yield return new WaitForSeconds(waitTime);
+			GUI_Controller.missioncomplete = false;
+			GUI_Controller.missionfailed = true;
+		
+		
+ 
+	}
+	
+	IEnumerator Waitone(float waitTime) {
+ 	yield return new WaitForSeconds(waitTime);
+	
+			greezestate = false;
+		
+		
+ 
+	}
+	
+		IEnumerator Waittwo(float waitTime) {
+ 	yield return new WaitForSeconds(waitTime);
+	
+			greezestate = true;
+		
+		
+ 
+	}
+}
