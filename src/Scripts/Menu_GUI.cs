@@ -121,6 +121,9 @@ public class Menu_GUI : MonoBehaviour {
 			}
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.jungle.birds.sniper.hunting");
 		}
+		if(GUI.Button(new Rect(originalWidth - Buttonsound,originalHeight - 130,110,110),"",PlayerPrefs.GetInt("sound") == 1 ? soundon : soundoff)){
+			PlayerPrefs.SetInt("sound" , PlayerPrefs.GetInt("sound") == 1 ? 2 : 1);
+		}
 		
 		GUI.matrix = svMat; // restore matrix
 		
