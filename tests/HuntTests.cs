@@ -49,17 +49,27 @@ public class HuntTests : GameTest {
 		Assert.Equal("idleBreathe", Clip("ZebraController_2"));
 	}
 
-	[Fact]
-	public void ChargingBearReachesThePlayerAndFailsTheMission() {
-		StartMission();
+	void RunUntilTheBearBites() {
 		float started = host.time;
 		while (Clip("BearAttack") != "2LegsBiteAttack" && host.time < started + 30) Run("wait 0.02");
 		Assert.True(host.time - started >= 10);
 		Assert.True(DistanceToPlayer("BearAttack") < 10);
+	}
+
+	[Fact]
+	public void ChargingBearReachesThePlayerAndFailsTheMission() {
+		StartMission();
+		RunUntilTheBearBites();
 		Run("wait 1.9");
 		Assert.False(GUI_Controller.missionfailed);
 		Run("wait 0.2");
 		Assert.True(GUI_Controller.missionfailed);
+		// Killed while it bites, it fails nothing.
+		StartMission();
+		RunUntilTheBearBites();
+		Run("fire", "hit BearAttack", "wait 0.1", "hit BearAttack", "wait 2.1");
+		Assert.Equal("4LegsDeath", Clip("BearAttack"));
+		Assert.False(GUI_Controller.missionfailed);
 	}
 
 	[Fact]
@@ -77,6 +87,11 @@ public class HuntTests : GameTest {
 		Assert.Equal("run", Clip("BearIdle"));
 		Assert.True(DistanceToPlayer("TigerScript1") < 125);
 		Assert.True(DistanceToPlayer("BearIdle") < 125);
+		// Killed asleep, they stay dead when another animal is shot.
+		StartMission();
+		Run("fire", "hit TigerScript1", "wait 0.1", "hit BearIdle", "wait 0.1", "hit BearIdle", "wait 0.1", "hit TigerController2", "wait 2");
+		Assert.Equal("Death", Clip("TigerScript1"));
+		Assert.Equal("4LegsDeath", Clip("BearIdle"));
 	}
 
 	[Fact]
@@ -144,7 +159,7 @@ public class HuntTests : GameTest {
 		PlayerPrefs.SetInt("sound", 1);
 		StartMission();
 		Run("fire", "wait 0.1");
-		Assert.Contains("bulletfly", host.bullet.GetComponent<AudioSource>().oneShots);
+		Assert.Equal(new[] { "bulletfly" }, host.bullet.GetComponent<AudioSource>().oneShots);  // once, not each frame
 		PlayerPrefs.SetInt("sound", 2);
 		Run("fire", "wait 0.1");
 		Assert.Empty(host.bullet.GetComponent<AudioSource>().oneShots);

@@ -92,8 +92,10 @@ public class BearAttack : MonoBehaviour {
 }
 	IEnumerator Waitone( float waitTime) {
            yield return new WaitForSeconds(waitTime);
-         	GUI_Controller.missioncomplete=false;
-         	GUI_Controller.missionfailed=true;
+         	if(!death){
+				GUI_Controller.missioncomplete=false;
+         		GUI_Controller.missionfailed=true;
+			}
 		  	
 }
 	IEnumerator waithit(){

@@ -29,7 +29,7 @@ public class BearIdle : MonoBehaviour {
 		Vector3 v_pos = myTransform.position;
 		float yy = myTransform.localScale.y / 8;
 		myTransform.position = new Vector3(v_pos.x, Terrain.activeTerrain.SampleHeight(v_pos) + yy, v_pos.z);
-		if(idlestate){
+		if(idlestate&&!death){
 			if(!FPSInputController.gunfire){
 				myTransform.animation.Play("idle4Legs");
 			}

@@ -46,7 +46,7 @@ private bool idlestate = true;
 		
 		
 		
-		if(idlestate){
+		if(idlestate && !death){
 			
 			
 			

@@ -4,6 +4,7 @@ public class bulletsound : MonoBehaviour {
 	
 	public AudioClip bulletfly;
 	
+	private bool played = false;
 	
 	// Use this for initialization
 	void Start () {
@@ -12,9 +13,10 @@ public class bulletsound : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(PlayerPrefs.GetInt("sound")==1){
+		if(PlayerPrefs.GetInt("sound")==1 && !played){
 		
 		audio.PlayOneShot(bulletfly);
+		played = true;
 		}
 	}
 }
