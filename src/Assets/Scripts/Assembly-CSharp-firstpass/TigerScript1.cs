@@ -74,7 +74,7 @@ private bool idlestate = true;
 		
 		}
 
-		if(!idlestate & GUI_Controller.start){
+		if(!idlestate && GUI_Controller.start){
 		
 	if(Hit_Body.killedname == myTransform.name && animstatus){
 		myTransform.animation.Play("Death");
