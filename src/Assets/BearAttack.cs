@@ -25,8 +25,8 @@ public class BearAttack : MonoBehaviour {
 	void Update () {
 
 		Vector3 v_pos = myTransform.position;
-		float yy = myTransform.localScale.y / 8;
-		myTransform.position = new Vector3(v_pos.x, Terrain.activeTerrain.SampleHeight(v_pos) + yy, v_pos.z);
+		float ypos = myTransform.localScale.y / 8;
+		myTransform.position = new Vector3(v_pos.x, Terrain.activeTerrain.SampleHeight(v_pos) + ypos, v_pos.z);
 
 		if(GUI_Controller.start){
 			if(Hit_Body.killedname==myTransform.name&&animstatus){

@@ -33,8 +33,8 @@ public class BearWAlk : MonoBehaviour {
 	void Update () {
 
 		Vector3 v_pos = myTransform.position;
-		float yy = myTransform.localScale.y / 8;
-		myTransform.position = new Vector3(v_pos.x, Terrain.activeTerrain.SampleHeight(v_pos) + yy, v_pos.z);
+		float ypos = myTransform.localScale.y / 8;
+		myTransform.position = new Vector3(v_pos.x, Terrain.activeTerrain.SampleHeight(v_pos) + ypos, v_pos.z);
 
 
 
